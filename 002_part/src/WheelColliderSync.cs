@@ -1,0 +1,23 @@
+using UnityEngine;
+using System;
+[Serializable]
+public class WheelColliderSync : MonoBehaviour
+{
+
+	WheelCollider TyreWheelCollider;
+	public GameObject TyreWheelColliderGameObject;
+	 	
+	public virtual void  Start (){
+		// Spins and places the visible tyre mesh to match its WheelCollider.
+		TyreWheelCollider = (WheelCollider)TyreWheelColliderGameObject.GetComponent(typeof(WheelCollider));
+	}
+	
+	public virtual void  Update (){
+		// rpm/60 gives revolutions per second, times 360 gives degrees per second. For example,
+		// 120 rpm is 720 degrees per second.
+		transform.Rotate( (TyreWheelCollider.rpm/60) * 360 * Time.deltaTime, 0, 0);
+		// The mesh sits one suspension distance down the collider's up axis.
+		transform.position = TyreWheelColliderGameObject.transform.position - TyreWheelColliderGameObject.transform.up * TyreWheelCollider.suspensionDistance;
+		
+	}
+}
