@@ -140,7 +140,7 @@ public class GamePlayController : MonoBehaviour
             PassengerHelicopter.SetActive(true);
             // Map's first child must carry a SmoothFollow. For RCC levels, RccCarController
             // retargets its own mapController instead.
-            Map.transform.GetChild(0).GetComponent<UnityStandardAssets.Utility.SmoothFollow>().target = PassengerHelicopter.transform;
+            Map.transform.GetChild(0).GetComponent<SmoothFollow>().target = PassengerHelicopter.transform;
         }
         else if (levels[currentLevel].isRccVehicle)
         {

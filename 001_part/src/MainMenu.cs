@@ -52,7 +52,7 @@ public class MainMenu : MonoBehaviour
 
 	public void PlayClick ()
 	{
-		AdInitializer.ShowStartButtonPressAdd ();
+		AdInitializerJS.ShowStartButtonPressAdd ();
 		GameSounds.SendMessage("ButtonClick");
 		blackOut.SetActive(true);
 		// PlayerPrefs persists between sessions, so career mode must clear a flag left by an

@@ -55,7 +55,7 @@ public class RccCarController : MonoBehaviour
                 rccmainCamera.GetComponent<RCC_Camera>().distance = Vehicles[i].GetComponent<RCC_CameraConfig>().distance;
                 rccmainCamera.GetComponent<RCC_Camera>().height = Vehicles[i].GetComponent<RCC_CameraConfig>().height;
 
-                mapController.GetComponent<UnityStandardAssets.Utility.SmoothFollow>().target = Vehicles[i].transform;
+                mapController.GetComponent<SmoothFollow>().target = Vehicles[i].transform;
             }
             else
             {
@@ -69,6 +69,12 @@ public class RccCarController : MonoBehaviour
             }
 
         }
+    }
+
+    // TaskHandler's free mode sends the index of the vehicle to select.
+    public void SelectingVehicle(int index)
+    {
+        SelectingVehicle(Vehicles[index]);
     }
 
     public void DeactivateOtherVehicles()

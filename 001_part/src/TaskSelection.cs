@@ -69,6 +69,7 @@ public class TaskSelection : MonoBehaviour
 			GameSounds.SendMessage ("ButtonClick");
 			BlackOut.SetActive (true);
 			LoadingSpin.SetActive (true);
+			Application.LoadLevel ("GamePlay");
 			this.gameObject.SetActive (false);
 
 		}

@@ -11,6 +11,11 @@ public class SmoothFollow : MonoBehaviour
     public float height = 5.0f;
     public float heightDamping = 2.0f;
     public float rotationDamping = 3.0f;
+
+	// TruckGamePlay sends the selected vehicle's Transform here.
+	public virtual void SelectedCamera (Transform vehicle){
+		target = vehicle;
+	}
 	
 	/// <summary>
 	/// LateUpdate runs after the target has moved this frame, which keeps the camera from lagging a
