@@ -183,7 +183,7 @@ public static class Scenes
     static void Taxi()
     {
         var passengers = Many(2, i => Obj("TaxiPassenger" + i, null, true, typeof(Animator)).GetComponent<Animator>());
-        foreach (var passenger in passengers) passenger.tag = "Passenger";
+        foreach (var passenger in passengers) passenger.gameObject.tag = "Passenger";
         var markers = Many(2, i => Place("Marker" + i, 5 + i, 0, 5));
         var car = Obj("TaxiCar", null, true, typeof(Animator)).GetComponent<Animator>();
         var stand = Add<LevelOneParking>("TaxiStand");
