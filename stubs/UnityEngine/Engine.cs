@@ -28,8 +28,7 @@ namespace UnityEngine
         /// <summary>Empties the scene, time, invokes, PlayerPrefs and the log.</summary>
         public static void Reset()
         {
-            foreach (var root in Roots()) Destroy(root);
-            invokes.Clear();
+            ClearScene();
             now = 0;
             Time.time = 0;
             Time.timeScale = 1;
@@ -83,8 +82,7 @@ namespace UnityEngine
         static void LoadNow(string name)
         {
             pendingLevel = null;
-            foreach (var root in Roots()) Destroy(root);
-            invokes.Clear();
+            ClearScene();
             if (!scenes.TryGetValue(name, out var build))
             {
                 Write($"Scene '{name}' couldn't be loaded", true);
@@ -96,6 +94,12 @@ namespace UnityEngine
             Application.loadedLevelName = name;
             Console.WriteLine($"-- scene {name} loaded --");
             foreach (var root in Roots()) Refresh(root, new HashSet<Behaviour>());
+        }
+
+        static void ClearScene()
+        {
+            foreach (var root in Roots()) Destroy(root);
+            invokes.Clear();
         }
 
         internal static List<GameObject> Roots() => objects.Where(o => o.transform.parent is null).ToList();
