@@ -368,9 +368,9 @@ public class JobTests : SceneTest
     public void J20_TruckLevelComplete()
     {
         LoadLevel(0, ("BusTotalCoins", 50));
-        Do("click TruckGamePlay initRickShawAssets", "click TruckGamePlay ResetTarget", "click TruckGamePlay JeepGameCompleted", "wait 0.9");
+        Do("click TruckGamePlay initRickShawAssets", "click TruckGamePlay ResetTarget", "click TruckGamePlay JeepGameCompleted", "wait 0.98");
         Assert.False(Active("TruckGamePlay/GameCompleteController"));
-        Do("wait 0.2");
+        Do("wait 0.02");
         Assert.True(Active("TruckGamePlay/GameCompleteController"));
         Assert.True(Active("GameCompleteStars/Star1"));
         Assert.False(Active("GameCompleteStars/Star2"));
@@ -442,6 +442,10 @@ public class JobTests : SceneTest
     public void J24_CamerasAndVisuals()
     {
         LoadLevel(0);
+        Do("wait 0.02");
+        Assert.False(GL.invertCulling);
+        Assert.NotNull(Get<Camera>("MirrorCamera").targetTexture);
+        Assert.Same(UnityStandardAssets.ImageEffects.MirrorReflection.m_ReflectionTexture, Get<Camera>("MirrorCamera").targetTexture);
         Do("click Mover Move", "wait 5");
         Transform camera = Find("MainCamera").transform, target = Find("RickShaw0").transform;
         Assert.Equal(5f, camera.position.y, 1);
@@ -458,9 +462,6 @@ public class JobTests : SceneTest
         Get<Light>("Headlight").enabled = false;
         Do("wait 0.02");
         Assert.False(projector.enabled);
-        Get<Camera>("MirrorCamera").Render();
-        Assert.False(GL.invertCulling);
-        Assert.Same(UnityStandardAssets.ImageEffects.MirrorReflection.m_ReflectionTexture, Get<Camera>("MirrorCamera").targetTexture);
         Assert.True(Logged("i m here Dashboard"));
     }
 }

@@ -17,10 +17,11 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static string pendingLevel;
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
-        static readonly List<(MonoBehaviour target, string method, double at, float repeat)> invokes = new List<(MonoBehaviour, string, double, float)>();
+        static readonly List<(MonoBehaviour target, string method, decimal at, float repeat)> invokes = new List<(MonoBehaviour, string, decimal, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        static double now;
+        // Seconds as decimals of the floats' own 7 digits, so that 25 frames of 0.02 s make 0.5 s.
+        static decimal now;
         static bool building;
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
@@ -60,7 +61,7 @@ namespace UnityEngine
         {
             if (pendingLevel != null) LoadNow(pendingLevel);
             Time.deltaTime = FrameTime * Time.timeScale;
-            now += Time.deltaTime;
+            now += (decimal)Time.deltaTime;
             Time.time = (float)now;
             var all = objects.SelectMany(o => o.components.OfType<Behaviour>()).ToList();
             foreach (var b in all.Where(b => b.isActiveAndEnabled && !b.started))
@@ -73,10 +74,11 @@ namespace UnityEngine
             {
                 invokes.Remove(due);
                 if (!due.target) continue;
-                if (due.repeat >= 0) invokes.Add((due.target, due.method, due.at + Math.Max(due.repeat, FrameTime), due.repeat));
+                if (due.repeat >= 0) invokes.Add((due.target, due.method, due.at + (decimal)Math.Max(due.repeat, FrameTime), due.repeat));
                 Call(due.target, due.method, true);
             }
             foreach (var b in all.Where(b => b.started && b.isActiveAndEnabled)) Call(b, "LateUpdate", false);
+            foreach (var camera in all.OfType<Camera>().Where(c => c.isActiveAndEnabled)) camera.Render();
         }
 
         static void LoadNow(string name)
@@ -162,7 +164,7 @@ namespace UnityEngine
         }
 
         internal static void Schedule(MonoBehaviour target, string method, float time, float repeat) =>
-            invokes.Add((target, method, now + time, repeat));
+            invokes.Add((target, method, now + (decimal)time, repeat));
 
         static void Call(Behaviour b, string name, bool invoked)
         {
