@@ -96,7 +96,7 @@ public static class Scenes
         Add<CargoDeliveryAnim>("Trunk");
         Obj("CargoBox").tag = "Cargo";
 
-        // TruckGamePlay: object collection, photo and cargo levels with two rickshaws.
+        // TruckGamePlay: photo, object collection and cargo levels with two rickshaws.
         var truck = Add<TruckGamePlay>("TruckGamePlay");
         truck.GameSounds = sounds;
         truck.isCargoAuto = true;
@@ -105,8 +105,8 @@ public static class Scenes
         truck.SelectedRickShaw = truck.RickShaws[0];
         truck.Levels = new[]
         {
-            new LevelInfoRickShaw { RickShawPosition = Place("RickShawStart0", 0, 0, 40), LevelHelpText = "Collect the objects before the time runs out.", ObjectiveText = "Collect the objects.", isObjectCollection = true, LTime = 10 },
-            new LevelInfoRickShaw { RickShawPosition = Place("RickShawStart1", 0, 0, 50), LevelHelpText = "Drive to the landmark and take its photo.", ObjectiveText = "Take the photo.", isPhotoCaptured = true },
+            new LevelInfoRickShaw { RickShawPosition = Place("RickShawStart0", 0, 0, 40), LevelHelpText = "Drive to the landmark and take its photo.", ObjectiveText = "Take the photo.", isPhotoCaptured = true },
+            new LevelInfoRickShaw { RickShawPosition = Place("RickShawStart1", 0, 0, 50), LevelHelpText = "Collect the objects before the time runs out.", ObjectiveText = "Collect the objects.", isObjectCollection = true, LTime = 10 },
             new LevelInfoRickShaw { RickShawPosition = Place("RickShawStart2", 0, 0, 60), LevelHelpText = "Deliver the cargo without losing it.", ObjectiveText = "Deliver the cargo.", selectedAssetsIndex = 1 },
         };
         truck.assetsIcon = Many(2, i => Obj("CargoIcon" + i, truck.gameObject));

@@ -267,12 +267,15 @@ public class JobTests : SceneTest
     [Fact]
     public void J14_GasStation()
     {
-        LoadLevel(0, ("BusTotalCoins", 100));
+        // After the taxi's pick-up and drop-off, as a player meets it, past 12 s of play.
+        LoadLevel(0, ("BusTotalCoins", 500));
+        Do("enter TaxiStand FireTruck", "wait 5.1", "enter TaxiDoor TaxiPassenger0", "enter DropZone FireTruck", "wait 5.6");
+        Do("state TaxiCar DoorRemainOpen", "enter DropPoint TaxiPassenger0", "state TaxiCar Finished");
         Do("enter GasStation FireTruck", "wait 5.1");
         Assert.True(Active("GasStation/BlackOut"));
         Do("wait 0.5");
         Assert.Equal("-70", Get<Text>("Money/CoinsChangeText").text);
-        Assert.Equal(30, Pref("BusTotalCoins"));
+        Assert.Equal(730, Pref("BusTotalCoins"));
         Assert.True(Active("GasStation/bar") && Active("Filling"));
         Assert.False(Active("GasPump"));
         Do("state GasStation/fillingBar Finished", "wait 0.04");
@@ -327,12 +330,12 @@ public class JobTests : SceneTest
     [Fact]
     public void J18_TruckLevelStart()
     {
-        LoadLevel(0);
-        Assert.True(Active("TLevel0"));
-        Assert.Null(Find("TLevel1"));
+        LoadLevel(1);
+        Assert.True(Active("TLevel1"));
+        Assert.Null(Find("TLevel0"));
         Assert.Equal("Collect the objects before the time runs out.", Get<Text>("TruckGamePlay/ObjectiveText").text);
         Assert.Equal("Collect the objects.", Get<Text>("TruckGamePlay/MainObjectiveText").text);
-        Assert.Equal(Find("RickShawStart0").transform.position, Find("RickShaw0").transform.position);
+        Assert.Equal(Find("RickShawStart1").transform.position, Find("RickShaw0").transform.position);
         Assert.Equal(Find("RickShaw0").transform, Get<SmoothFollow>("MainCamera").target);
         Assert.True(Active("ObjectTarget"));
         Do("wait 2.1");
@@ -343,7 +346,7 @@ public class JobTests : SceneTest
         Do("wait 2");
         Assert.True(Active("TruckGamePlay/TimesUpController"));
 
-        LoadLevel(1);
+        LoadLevel(0);
         Assert.True(Active("PhotoTarget"));
     }
 
