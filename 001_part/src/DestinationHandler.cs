@@ -35,11 +35,7 @@ public class DestinationHandler : MonoBehaviour
 
     public void DoorOpen()
     {
-        for (int i = 0; i < Doors.Length; i++)
-        {
-            Doors[i].SetBool("DoorOpen", true);
-            Doors[i].SetBool("DoorClose", false);
-        }
+        PickHandler.SetDoors(Doors, true);
         // Passengers start walking out 2 seconds after the doors start opening.
         Invoke("MoveCharacters", 2);
     }
@@ -66,11 +62,7 @@ public class DestinationHandler : MonoBehaviour
         }
         if (count == Characters.Length)
         {
-            for (int i = 0; i < Doors.Length; i++)
-            {
-                Doors[i].SetBool("DoorClose", true);
-                Doors[i].SetBool("DoorOpen", false);
-            }
+            PickHandler.SetDoors(Doors, false);
             isDoorClosed = true;
             Invoke("AnimationComplete", 3f);
         }
