@@ -35,7 +35,11 @@ public class DestinationHandler : MonoBehaviour
 
     public void DoorOpen()
     {
-        PickHandler.SetDoors(Doors, true);
+        for (int i = 0; i < Doors.Length; i++)
+        {
+            Doors[i].SetBool("DoorOpen", true);
+            Doors[i].SetBool("DoorClose", false);
+        }
         // Passengers start walking out 2 seconds after the doors start opening.
         Invoke("MoveCharacters", 2);
     }
@@ -62,7 +66,11 @@ public class DestinationHandler : MonoBehaviour
         }
         if (count == Characters.Length)
         {
-            PickHandler.SetDoors(Doors, false);
+            for (int i = 0; i < Doors.Length; i++)
+            {
+                Doors[i].SetBool("DoorClose", true);
+                Doors[i].SetBool("DoorOpen", false);
+            }
             isDoorClosed = true;
             Invoke("AnimationComplete", 3f);
         }

@@ -48,19 +48,13 @@ public class PickHandler : MonoBehaviour
 
     public void DoorOpen()
     {
-        SetDoors(Doors, true);
+        for (int i = 0; i < Doors.Length; i++)
+        {
+            Doors[i].SetBool("DoorOpen", true);
+            Doors[i].SetBool("DoorClose", false);
+        }
         // Passengers start walking 2 seconds after the doors start opening.
         Invoke("MoveCharacters", 2);
-    }
-
-    // Shared with DestinationHandler, whose doors move the same way.
-    public static void SetDoors(Animator[] doors, bool open)
-    {
-        for (int i = 0; i < doors.Length; i++)
-        {
-            doors[i].SetBool("DoorOpen", open);
-            doors[i].SetBool("DoorClose", !open);
-        }
     }
 
     public void MoveCharacters()
@@ -94,7 +88,11 @@ public class PickHandler : MonoBehaviour
         }
         if (count == Characters.Length)
         {
-            SetDoors(Doors, false);
+            for (int i = 0; i < Doors.Length; i++)
+            {
+                Doors[i].SetBool("DoorClose", true);
+                Doors[i].SetBool("DoorOpen", false);
+            }
             isDoorClosed = true;
             // Control returns 3 seconds after the doors close. isDoorClosed makes the handover run
             // only once.
