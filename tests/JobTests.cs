@@ -14,7 +14,7 @@ public class JobTests : SceneTest
         Do("click MainMenu SettingClick");
         Assert.True(Active("MainMenu/SettingController"));
         Do("click MainMenu CloseSettings", "click MainMenu EnvSelectionButtonOnClick");
-        Assert.False(Active("MainMenu/SettingController"));
+        Assert.False(Active("MainMenu/SettingController") || Active("MainMenu/blackOut"));
         Assert.True(Active("MainMenu/EnvironmentSelection"));
         Do("click MainMenu SoundOFF");
         Assert.Equal((1, 0f), (Pref("SoundOFF"), AudioListener.volume));
@@ -49,6 +49,7 @@ public class JobTests : SceneTest
         Assert.Equal(Find("FireTruck").transform, Get<RCC_Camera>("RCCCamera").playerCar);
         Assert.True(Active("RccControls"));
         Assert.False(Active("Map"));
+        Do("click GamePlayController ObjectiveOkButtonClick", "wait 2.02");
         Assert.Equal("Enjoy Driving In The City.", Get<Text>("TaskHandler/PickText").text);
         Assert.Equal(Find("FreePosition").transform.position, Find("RickShaw0").transform.position);
         Assert.Null(Find("RickShaw1"));
@@ -130,6 +131,7 @@ public class JobTests : SceneTest
         Assert.False(Get<RCC_CarControllerV3>("FireTruck").underSteering);
         Do("click FireTruck changeController");
         Assert.Equal("arrowBTN", Get<Image>("FireTruck/switchBTN").sprite.name);
+        Assert.True(Get<RCC_CarControllerV3>("FireTruck").underSteering);
     }
 
     [Fact]
@@ -252,7 +254,7 @@ public class JobTests : SceneTest
         Assert.False(Active("DropZone/BlackOut") || Active("SeatedPassenger"));
         Assert.True(Active("LeavingPassenger"));
         Assert.False(PickPassenger.IsPassengerPicked);
-        Do("state TaxiCar Finished", "wait 0.02");
+        Do("state TaxiCar Finished", "wait 0.06");
         Assert.True(Active("SeatedPassenger"));
         Assert.False(Active("LeavingPassenger"));
         Assert.Equal(1, PassengerHandler.Pcount);
@@ -457,9 +459,11 @@ public class JobTests : SceneTest
         Assert.Equal(new Vector3(3, 1, 2), Find("CarPostion").transform.position);
         Assert.Equal(15f, Find("Mover").transform.position.z, 2);
         Assert.Equal(new Vector3(0, -0.1f, 0), Find("Wheel").transform.position);
+        Get<WheelCollider>("WheelCollider").compression = 0.06f;
         float before = Find("Wheel").transform.eulerAngles.x;
         Do("wait 0.02");
         Assert.Equal(14.4f, Mathf.Repeat(Find("Wheel").transform.eulerAngles.x - before, 360), 2);
+        Assert.Equal(-0.04f, Find("Wheel").transform.position.y, 3);
         var projector = Get<Projector>("Headlight/Projector");
         Assert.Equal((25f, 35f, 0.25f), (projector.farClipPlane, projector.fieldOfView, projector.material.color.r));
         Get<Light>("Headlight").enabled = false;

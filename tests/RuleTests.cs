@@ -55,7 +55,7 @@ public class RuleTests : SceneTest
     }
 
     [Fact]
-    public void LockFromStopsAtNineAndNextUnlocksOnlyTheFirstLockedLevel()
+    public void LockFromStopsAtNineAndNextUnlocksOnlyTheFirstLockedLevelAndStopsAtTheLast()
     {
         LoadLevel(0, ("lockFrom", 5));
         var truck = Get<TruckGamePlay>("TruckGamePlay");
@@ -71,6 +71,8 @@ public class RuleTests : SceneTest
         Assert.Equal(2, Pref("UnlockedLevelsCount"));
         Do("click TruckGamePlay NextClick", "wait 0.02");
         Assert.Equal((2, 2), (Pref("SelectedLevel"), Pref("UnlockedLevelsCount")));
+        Do("click TruckGamePlay NextClick", "wait 0.02", "click GamePlayController NextClick", "wait 0.02");
+        Assert.Equal(2, Pref("SelectedLevel"));
     }
 
     [Fact]

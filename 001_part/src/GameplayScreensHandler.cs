@@ -68,7 +68,11 @@ public class GameplayScreensHandler : MonoBehaviour
     public void NextLevelButtonPressed()
     {
         Time.timeScale = 1;
-        PlayerPrefs.SetInt("SelectedLevel", PlayerPrefs.GetInt("SelectedLevel") + 1);
+        int level = PlayerPrefs.GetInt("SelectedLevel");
+        // The last level has no next one, so it is played again.
+        if (level + 1 < FindObjectOfType<GamePlayController>().levels.Length)
+            level++;
+        PlayerPrefs.SetInt("SelectedLevel", level);
         Application.LoadLevel("GamePlay");
     }
 }

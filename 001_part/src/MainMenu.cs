@@ -73,6 +73,7 @@ public class MainMenu : MonoBehaviour
 	public void CloseSettings ()
 	{
 		SettingController.SetActive (false);
+		blackOut.SetActive (false);
 	}
 
 	public void SoundON()

@@ -33,7 +33,8 @@ public class PassengerDrop : MonoBehaviour
 
         ParkingCheck();
         // While the car animator is in Finished, the object sets swapped in DropYourPassenger are
-        // restored.
+        // restored. The drop is counted on the first such frame only: PFlag stays set until the
+        // next drop clears it.
         if (Car.GetCurrentAnimatorStateInfo(0).IsName("Finished"))
         {
             resetPositions = true;
@@ -48,8 +49,11 @@ public class PassengerDrop : MonoBehaviour
 
                 activeObjects[i].SetActive(false);
             }
-            PassengerHandler.PFlag = true;
-            PassengerHandler.Pcount++;
+            if (!PassengerHandler.PFlag)
+            {
+                PassengerHandler.PFlag = true;
+                PassengerHandler.Pcount++;
+            }
         }
 
     }
@@ -156,6 +160,7 @@ public class PassengerDrop : MonoBehaviour
                 activeObjects[i].SetActive(true);
             }
             PickPassenger.IsPassengerPicked = false;
+            PassengerHandler.PFlag = false;
         }
     }
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Drop-off count and flag, set by PassengerDrop and read by DoorOpening.
+/// Drop-off count, set by PassengerDrop and read by DoorOpening, and PassengerDrop's flag that the
+/// current drop is counted.
 /// </summary>
 public class PassengerHandler : MonoBehaviour
 {

@@ -38,7 +38,7 @@ public class TaskHandler : MonoBehaviour
         // string must match that method name.
         Invoke("helpTexts", 2f);
 
-        // Free mode is applied at once, before the delayed objective text runs.
+        // Free mode is applied at once, and the delayed objective text keeps its message.
         if (PlayerPrefs.GetInt("FreeMode") == 1)
         {
             GoToFreeMode();
@@ -91,7 +91,7 @@ public class TaskHandler : MonoBehaviour
         HelpTexts(LevelNo);
     }
     /// <summary>
-    /// Only levels 0 to 8 set text. Any other value leaves PickText as it was.
+    /// Only levels 0 to 8 set text, outside free mode. Any other value leaves PickText as it was.
     /// </summary>
     void HelpTexts(int levelNo)
     {
@@ -101,6 +101,11 @@ public class TaskHandler : MonoBehaviour
         Objective.SetActive(false);
         TaskHandlerAnim.SetActive(false);
         TaskHandlerAnimImages.SetActive(false);
+
+        if (PlayerPrefs.GetInt("FreeMode") == 1)
+        {
+            return;
+        }
 
         if (levelNo == 0)
         {

@@ -39,7 +39,7 @@ public class TruckControlSwich : MonoBehaviour {
         {
             if (mTruckController)
             {
-                mTruckController.underSteering = false;
+                mTruckController.underSteering = true;
             }
             isSteering = true;
 

@@ -104,10 +104,10 @@ public class TruckGamePlay : MonoBehaviour
 		loading.SetActive(false);
 
         isArrowControll = true;
-        Arrow.SetActive(false);
+        Arrow.SetActive(true);
         Steering.SetActive(false);
-        ArrowIcon.SetActive(true);
-        SteeringIcon.SetActive(false);
+        ArrowIcon.SetActive(false);
+        SteeringIcon.SetActive(true);
 
         if (targetController)
         {
@@ -552,7 +552,9 @@ public class TruckGamePlay : MonoBehaviour
         GameSounds.ButtonAudioSource.Play();
         Time.timeScale = 1;
 
-        LevelNo++;
+        // The last level has no next one, so it is played again.
+        if (LevelNo + 1 < Levels.Length)
+            LevelNo++;
         PlayerPrefs.SetInt("SelectedLevel", LevelNo);
 
         // Another level is unlocked only when the next level is the first locked one and a level

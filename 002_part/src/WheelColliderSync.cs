@@ -16,8 +16,12 @@ public class WheelColliderSync : MonoBehaviour
 		// rpm/60 gives revolutions per second, times 360 gives degrees per second. For example,
 		// 120 rpm is 720 degrees per second.
 		transform.Rotate( (TyreWheelCollider.rpm/60) * 360 * Time.deltaTime, 0, 0);
-		// The mesh sits one suspension distance down the collider's up axis.
-		transform.position = TyreWheelColliderGameObject.transform.position - TyreWheelColliderGameObject.transform.up * TyreWheelCollider.suspensionDistance;
+		// The mesh sits where the collider's pose puts it: pushed up by the ground, or at full
+		// suspension extension in the air.
+		Vector3 wheelPosition;
+		Quaternion wheelRotation;
+		TyreWheelCollider.GetWorldPose(out wheelPosition, out wheelRotation);
+		transform.position = wheelPosition;
 		
 	}
 }

@@ -96,7 +96,19 @@ namespace UnityEngine
 
     public class Rigidbody : Component { public bool useGravity = true; }
     public class Collider : Component { }
-    public class WheelCollider : Collider { public float rpm, suspensionDistance = 0.1f; }
+    public class WheelCollider : Collider
+    {
+        public float rpm, suspensionDistance = 0.1f;
+        // Not Unity's: how far the ground pushes the wheel up its suspension, which the physics would
+        // work out; 0 leaves it hanging at full extension.
+        public float compression;
+
+        public void GetWorldPose(out Vector3 pos, out Quaternion quat)
+        {
+            pos = transform.position - transform.up * (suspensionDistance - compression);
+            quat = transform.rotation;
+        }
+    }
     public class Light : Behaviour { public Color color = Color.white; public float intensity = 1, range = 10; }
     public class Projector : Behaviour { public Material material = new Material(); public float farClipPlane, fieldOfView; }
     public class TextMesh : Component { public string text; }
