@@ -8,8 +8,7 @@ public class HR_HeadlightProjector : MonoBehaviour
 		projector = GetComponent<Projector>();
 		headlight = GetComponentInParent<Light>();
 		// Copy so tinting doesn't recolour other projectors sharing this material.
-		Material material = new Material(projector.material);
-		projector.material = material;
+		projector.material = new Material(projector.material);
 	}
 	private void Update()
 	{

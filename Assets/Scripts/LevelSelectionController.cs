@@ -31,15 +31,13 @@ public class LevelSelectionController : MonoBehaviour
         // stored.
         if (UnlockedBusLevelsCount == 0)
         {
-            int i = 1;
-            UnlockedBusLevelsCount = i;
-            PlayerPrefs.SetInt("UnlockedBusLevelsCount", i);
+            UnlockedBusLevelsCount = 1;
+            PlayerPrefs.SetInt("UnlockedBusLevelsCount", UnlockedBusLevelsCount);
         }
 
         for (int i = 0; i < TotalBusLevels; i++)
         {
-            GameObject vc = LevelButtons[i];
-            LevelSelectionButton vcBtn = vc.GetComponent<LevelSelectionButton>();
+            LevelSelectionButton vcBtn = LevelButtons[i].GetComponent<LevelSelectionButton>();
 
             if (i < UnlockedBusLevelsCount)
             {
@@ -60,15 +58,13 @@ public class LevelSelectionController : MonoBehaviour
         UnlockedTrailerTruckLevelsCount = PlayerPrefs.GetInt("UnlockedTrailerTruckLevelsCount");
         if (UnlockedTrailerTruckLevelsCount == 0)
         {
-            int i = TotalBusLevels + 1;
-            UnlockedTrailerTruckLevelsCount = i;
-            PlayerPrefs.SetInt("UnlockedTrailerTruckLevelsCount", i);
+            UnlockedTrailerTruckLevelsCount = TotalBusLevels + 1;
+            PlayerPrefs.SetInt("UnlockedTrailerTruckLevelsCount", UnlockedTrailerTruckLevelsCount);
         }
 
         for (int i = TotalBusLevels; i < TotalTrailerTruckLevels; i++)
         {
-            GameObject vc = LevelButtons[i];
-            LevelSelectionButton vcBtn = vc.GetComponent<LevelSelectionButton>();
+            LevelSelectionButton vcBtn = LevelButtons[i].GetComponent<LevelSelectionButton>();
 
             if (i < UnlockedTrailerTruckLevelsCount)
             {
@@ -88,16 +84,14 @@ public class LevelSelectionController : MonoBehaviour
 
         if (UnlockedCargoTruckLevelsCount == 0)
         {
-            int i = TotalTrailerTruckLevels + 1;
-            UnlockedCargoTruckLevelsCount = i;
-            PlayerPrefs.SetInt("UnlockedCargoTruckLevelsCount", i);
-            Debug.Log("Unlocked default levels count is ... " + i);
+            UnlockedCargoTruckLevelsCount = TotalTrailerTruckLevels + 1;
+            PlayerPrefs.SetInt("UnlockedCargoTruckLevelsCount", UnlockedCargoTruckLevelsCount);
+            Debug.Log("Unlocked default levels count is ... " + UnlockedCargoTruckLevelsCount);
         }
 
         for(int i=TotalTrailerTruckLevels; i<TotalCargoTruckLevels; i++)
         {
-            GameObject vc = LevelButtons[i];
-            LevelSelectionButton vcBtn = vc.GetComponent<LevelSelectionButton>();
+            LevelSelectionButton vcBtn = LevelButtons[i].GetComponent<LevelSelectionButton>();
 
             if(i< UnlockedCargoTruckLevelsCount)
             {
@@ -117,15 +111,13 @@ public class LevelSelectionController : MonoBehaviour
 
         if (UnlockedJeepLevelsCount == 0)
         {
-            int i = TotalCargoTruckLevels + 1;
-            UnlockedJeepLevelsCount = i;
-            PlayerPrefs.SetInt("UnlockedJeepLevelsCount", i);
+            UnlockedJeepLevelsCount = TotalCargoTruckLevels + 1;
+            PlayerPrefs.SetInt("UnlockedJeepLevelsCount", UnlockedJeepLevelsCount);
         }
 
         for(int i=TotalCargoTruckLevels; i < TotalJeepLevels; i++)
         {
-            GameObject vc = LevelButtons[i];
-            LevelSelectionButton vcBtn = vc.GetComponent<LevelSelectionButton>();
+            LevelSelectionButton vcBtn = LevelButtons[i].GetComponent<LevelSelectionButton>();
 
             if(i< UnlockedJeepLevelsCount)
             {

@@ -22,7 +22,6 @@ public class MainMenu : MonoBehaviour
 		EnvSelection.SetActive (false);
 		LevelSelection.SetActive (false);
 		Loading.SetActive (false);
-		int totalCoins = PlayerPrefs.GetInt ("BusTotalCoins");
 		// A missing "SoundOFF" key reads as 0, so sound starts on at first launch. SoundON and
 		// SoundOFF keep this key in step with the listener volume.
 		if (PlayerPrefs.GetInt ("SoundOFF") == 0) {

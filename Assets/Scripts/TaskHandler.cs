@@ -75,9 +75,8 @@ public class TaskHandler : MonoBehaviour
 
     void GoToFreeMode()
     {
-        int i = 0;
         // Vehicle index 0 goes to the receiver's SelectingVehicle.
-        rccCarChange.SendMessage("SelectingVehicle", i);
+        rccCarChange.SendMessage("SelectingVehicle", 0);
       
         carControls.SetActive(true);
         jetControls.SetActive(false);

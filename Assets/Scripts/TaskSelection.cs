@@ -46,8 +46,7 @@ public class TaskSelection : MonoBehaviour
 	/// </summary>
 	public void StarAssignment (int LNo)
 	{
-		string starCount = "Star" + LNo;
-		int Scount = PlayerPrefs.GetInt (starCount);
+		int Scount = PlayerPrefs.GetInt ("Star" + LNo);
 		for (int i = 0; i < Scount; i++) {
 			LevelStars [LNo].transform.GetChild (i).gameObject.GetComponent<Image> ().color = Color.yellow;
 		}

@@ -185,9 +185,8 @@ public class TruckGamePlay : MonoBehaviour
 			if(i == rand){
 				RickShaws[i].SetActive(true);
 				SelectedRickShaw = RickShaws[i];
-				int freepos = 0;
-				SelectedRickShaw.transform.position = FreePositions[freepos].transform.position;
-				SelectedRickShaw.transform.rotation = FreePositions[freepos].transform.rotation;
+				SelectedRickShaw.transform.position = FreePositions[0].transform.position;
+				SelectedRickShaw.transform.rotation = FreePositions[0].transform.rotation;
 			}else{
 				
 				// Slots are set to null after Destroy, so later code must check RickShaws entries
@@ -410,9 +409,7 @@ public class TruckGamePlay : MonoBehaviour
     public virtual void MangingStars()
     {
         string name = "Star" + LevelNo;
-        float rotationpercent = currenttarget;
-        float targetpercent = maxtarget;
-        float percent = rotationpercent / targetpercent * 100;
+        float percent = (float)currenttarget / maxtarget * 100;
         Debug.Log("percent" + percent);
         
         int checkStars = PlayerPrefs.GetInt(name);
@@ -463,11 +460,10 @@ public class TruckGamePlay : MonoBehaviour
     {
 		GameObject.Find("AdInitializer").SendMessage("ShowGameCompleteScreenAddNonStatic");
         lockFrom = PlayerPrefs.GetInt("lockFrom");
-        int LevelForCompare = LevelNo;
-        Debug.Log("LevelNo " + LevelForCompare);
+        Debug.Log("LevelNo " + LevelNo);
         // lockFrom goes up by one only when this level is at or past the current unlock point, and
         // never goes past 9.
-        if (lockFrom <= (LevelForCompare) && LevelForCompare < 9)
+        if (lockFrom <= LevelNo && LevelNo < 9)
         {
             lockFrom = lockFrom + 1;
             PlayerPrefs.SetInt("lockFrom", lockFrom);

@@ -9,7 +9,7 @@ public class WheelColliderSync : MonoBehaviour
 	 	
 	public virtual void  Start (){
 		// Spins and places the visible tyre mesh to match its WheelCollider.
-		TyreWheelCollider = (WheelCollider)TyreWheelColliderGameObject.GetComponent(typeof(WheelCollider));
+		TyreWheelCollider = TyreWheelColliderGameObject.GetComponent<WheelCollider>();
 	}
 	
 	public virtual void  Update (){
