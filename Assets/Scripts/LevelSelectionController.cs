@@ -37,15 +37,15 @@ public class LevelSelectionController : MonoBehaviour
 
         for (int i = 0; i < TotalBusLevels; i++)
         {
-            LevelSelectionButton vcBtn = LevelButtons[i].GetComponent<LevelSelectionButton>();
+            LevelSelectionButton levelButton = LevelButtons[i].GetComponent<LevelSelectionButton>();
 
             if (i < UnlockedBusLevelsCount)
             {
-                vcBtn.UnlockButton();
+                levelButton.UnlockButton();
             }
             else
             {
-                vcBtn.LockButton();
+                levelButton.LockButton();
             }
         }
     }
@@ -64,15 +64,15 @@ public class LevelSelectionController : MonoBehaviour
 
         for (int i = TotalBusLevels; i < TotalTrailerTruckLevels; i++)
         {
-            LevelSelectionButton vcBtn = LevelButtons[i].GetComponent<LevelSelectionButton>();
+            LevelSelectionButton levelButton = LevelButtons[i].GetComponent<LevelSelectionButton>();
 
             if (i < UnlockedTrailerTruckLevelsCount)
             {
-                vcBtn.UnlockButton();
+                levelButton.UnlockButton();
             }
             else
             {
-                vcBtn.LockButton();
+                levelButton.LockButton();
             }
         }
     }
@@ -91,15 +91,15 @@ public class LevelSelectionController : MonoBehaviour
 
         for(int i=TotalTrailerTruckLevels; i<TotalCargoTruckLevels; i++)
         {
-            LevelSelectionButton vcBtn = LevelButtons[i].GetComponent<LevelSelectionButton>();
+            LevelSelectionButton levelButton = LevelButtons[i].GetComponent<LevelSelectionButton>();
 
             if(i< UnlockedCargoTruckLevelsCount)
             {
-                vcBtn.UnlockButton();
+                levelButton.UnlockButton();
             }
             else
             {
-                vcBtn.LockButton();
+                levelButton.LockButton();
             }
         }
     }
@@ -117,15 +117,15 @@ public class LevelSelectionController : MonoBehaviour
 
         for(int i=TotalCargoTruckLevels; i < TotalJeepLevels; i++)
         {
-            LevelSelectionButton vcBtn = LevelButtons[i].GetComponent<LevelSelectionButton>();
+            LevelSelectionButton levelButton = LevelButtons[i].GetComponent<LevelSelectionButton>();
 
             if(i< UnlockedJeepLevelsCount)
             {
-                vcBtn.UnlockButton();
+                levelButton.UnlockButton();
             }
             else
             {
-                vcBtn.LockButton();
+                levelButton.LockButton();
             }
         }
     }

@@ -181,8 +181,8 @@ public class TruckGamePlay : MonoBehaviour
 	/// </summary>
 	public virtual void InitFreeModeRickShaw(){
 		for(int i= 0; i<RickShaws.Length; i++){
-			int rand = PlayerPrefs.GetInt("SelectedBus");
-			if(i == rand){
+			int selectedBus = PlayerPrefs.GetInt("SelectedBus");
+			if(i == selectedBus){
 				RickShaws[i].SetActive(true);
 				SelectedRickShaw = RickShaws[i];
 				SelectedRickShaw.transform.position = FreePositions[0].transform.position;
@@ -408,11 +408,11 @@ public class TruckGamePlay : MonoBehaviour
     /// </summary>
     public virtual void MangingStars()
     {
-        string name = "Star" + LevelNo;
+        string starKey = "Star" + LevelNo;
         float percent = (float)currenttarget / maxtarget * 100;
         Debug.Log("percent" + percent);
         
-        int checkStars = PlayerPrefs.GetInt(name);
+        int checkStars = PlayerPrefs.GetInt(starKey);
         
         // Levels without auto cargo always award 3 stars and 300 coins.
         if (!isCargoAuto)
@@ -446,7 +446,7 @@ public class TruckGamePlay : MonoBehaviour
 
 		// Only a better result overwrites the saved stars.
 		if(checkStars < newStar)
-		PlayerPrefs.SetInt(name,newStar);
+		PlayerPrefs.SetInt(starKey,newStar);
     }
 	
 	public virtual void TuKhichMeriPhoto()
