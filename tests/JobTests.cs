@@ -2,11 +2,11 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>One test a job of shared/jobs.md, started as the game starts it.</summary>
+/// <summary>One test a job of the game, started as the game starts it.</summary>
 public class JobTests : SceneTest
 {
     [Fact]
-    public void J01_MainMenuAndSound()
+    public void MainMenuAndSound()
     {
         Load("MainMenu");
         foreach (var panel in new[] { "EnvironmentSelection", "SettingController", "EnvSelection", "LevelSelection", "Loading" })
@@ -28,7 +28,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J02_CareerStart()
+    public void CareerStart()
     {
         Load("MainMenu", ("FreeMode", 1));
         Do("click MainMenu PlayClick");
@@ -40,7 +40,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J03_FreeRide()
+    public void FreeRide()
     {
         Load("MainMenu");
         Do("click MainMenu FreeClick", "wait 0.02");
@@ -56,7 +56,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J04_LevelButtonsByCategory()
+    public void LevelButtonsByCategory()
     {
         Load("LevelSelection");
         for (int i = 0; i < 8; i++) Assert.Equal(i % 2 == 1, Active($"Level{i}/Lock"));
@@ -68,7 +68,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J05_TaskSelection()
+    public void TaskSelection()
     {
         Load("LevelSelection", ("lockFrom", 1), ("Star0", 2));
         Assert.False(Active("Task1/Lock"));
@@ -90,7 +90,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J06_LevelStart()
+    public void LevelStart()
     {
         Load("GamePlay");
         Assert.True(Active("Level0Items"));
@@ -115,7 +115,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J07_SteeringSwitches()
+    public void SteeringSwitches()
     {
         LoadLevel(0);
         Get<Toggle>("GamePlayController/RccControlSwitch").isOn = true;
@@ -135,7 +135,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J08_FireExtinguisher()
+    public void FireExtinguisher()
     {
         LoadLevel(0);
         Do("click GamePlayController FireExtinguisherControlsSettingBtnPressed");
@@ -162,7 +162,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J09_ParkingFinishesALevel()
+    public void ParkingFinishesALevel()
     {
         LoadLevel(0, ("UnlockedBusLevelsCount", 1));
         Do("enter ParkingZone FireTruck", "wait 2.5");
@@ -174,7 +174,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J10_GameplayScreens()
+    public void GameplayScreens()
     {
         LoadLevel(0);
         Do("click GamePlayController LevelFailed");
@@ -195,7 +195,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J11_PassengerBoardingAndDropOff()
+    public void PassengerBoardingAndDropOff()
     {
         LoadLevel(2);
         Assert.False(Active("RccControls"));
@@ -225,7 +225,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J12_TaxiPickUp()
+    public void TaxiPickUp()
     {
         LoadLevel(0);
         PassengerHandler.Pcount = 7;
@@ -244,7 +244,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J13_TaxiDropOff()
+    public void TaxiDropOff()
     {
         LoadLevel(0, ("BusTotalCoins", 100));
         PickPassenger.IsPassengerPicked = true;
@@ -267,7 +267,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J14_GasStation()
+    public void GasStation()
     {
         // After the taxi's pick-up and drop-off, as a player meets it, past 12 s of play.
         LoadLevel(0, ("BusTotalCoins", 500));
@@ -286,7 +286,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J15_CargoDrop()
+    public void CargoDrop()
     {
         LoadLevel(0);
         Do("enter Trunk CargoBox");
@@ -297,7 +297,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J16_PhoneCallIntro()
+    public void PhoneCallIntro()
     {
         LoadLevel(0);
         Assert.True(Active("PhoneHandler/BlackOut"));
@@ -310,7 +310,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J17_TaskHelpTexts()
+    public void TaskHelpTexts()
     {
         LoadLevel(2);
         Do("wait 2.02");
@@ -330,7 +330,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J18_TruckLevelStart()
+    public void TruckLevelStart()
     {
         LoadLevel(1);
         Assert.True(Active("TLevel1"));
@@ -353,7 +353,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J19_TruckCargo()
+    public void TruckCargo()
     {
         LoadLevel(2);
         Do("click TruckGamePlay initRickShawAssets");
@@ -370,7 +370,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J20_TruckLevelComplete()
+    public void TruckLevelComplete()
     {
         LoadLevel(0, ("BusTotalCoins", 50));
         Do("click TruckGamePlay initRickShawAssets", "click TruckGamePlay ResetTarget", "click TruckGamePlay JeepGameCompleted", "wait 0.98");
@@ -385,7 +385,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J21_TruckFailuresAndMenus()
+    public void TruckFailuresAndMenus()
     {
         LoadLevel(0);
         foreach (var fail in new[] { "OutOfFuel", "TimesUp", "GameOver" })
@@ -415,7 +415,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J22_TruckControls()
+    public void TruckControls()
     {
         LoadLevel(0);
         Do("click TruckGamePlay ControllSwitch");
@@ -434,7 +434,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J23_Ads()
+    public void Ads()
     {
         Load("MainMenu");
         foreach (var ad in new[] { "ShowStartButtonPressAdd", "ShowGamePlayStartAdd", "ShowGamePausedAdd", "ShowGameCompleteScreenAdd", "ShowGameFaillScreenAdd", "ShowBackToMainMenuScreenAdd", "ShowSelectionScreenEntredAd", "ShowGameStartedAdd" })
@@ -444,7 +444,7 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void J24_CamerasAndVisuals()
+    public void CamerasAndVisuals()
     {
         LoadLevel(0);
         Do("wait 0.02");
